@@ -1,9 +1,183 @@
 // The helicopter fire-fighting game's build list and scenes.
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Fire
 {
 	public static void Register()
 	{
+		Engine.AddScene("HTE_MainMenu", Menu);
+		Engine.AddScene("HeliLoading", Loading);
+		Engine.AddScene("HeliLevel", Level);
+	}
+
+	static void Menu()
+	{
+		GameObject menu = Scene.Obj("MainMenu");
+		menu.AddComponent<AudioSource>();
+		HeliMainMenuScript m = menu.AddComponent<HeliMainMenuScript>();
+		m.screenBG = Scene.Art("MenuBG");
+		m.messageBG = Scene.Art("MessageBG");
+		m.clickFX = Scene.Sound("click");
+		m.backFX = Scene.Sound("back");
+		Scene.Obj("AdCallerObject").AddComponent<AdCallerScript>();
+	}
+
+	static void Loading()
+	{
+		Scene.Obj("Loading").AddComponent<HeliLoadingScript>();
+	}
+
+	// Level n's fire; its landing area lies 12 short of it, the hospital at the heli's pad.
+	static Vector3 FirePlace(int n) { return new Vector3(20 * (n % 3 - 1), 2, 36 + 4 * n); }
+	static Vector3 LandingPlace(int n) { return FirePlace(n) + new Vector3(0, -2, -12); }
+
+	static GameObject Child(string name, GameObject parent, Vector3 local, bool active)
+	{
+		GameObject g = Scene.Obj(name, parent == null ? null : parent.transform, Vector3.zero);
+		g.transform.localPosition = local;
+		g.SetActive(active);
+		return g;
+	}
+
+	static Animation Anim(GameObject go, string clip, float length)
+	{
+		Animation a = go.AddComponent<Animation>();
+		a.clip = new AnimationClip { name = clip, length = length };
+		a.AddClip(a.clip, clip);
+		return a;
+	}
+
+	static void Level()
+	{
+		// Ground: the heli's down ray looks for layer 12.
+		GameObject ground = Scene.Obj("Ground", null, new Vector3(0, -0.5f, 0));
+		ground.layer = 12;
+		ground.tag = "Terrain";
+		ground.AddComponent<BoxCollider>().size = new Vector3(500, 1, 500);
+
+		// The plane: pause and its dialogs, the level timer, the level places, help.
+		GameObject plane = Scene.Obj("Plane");
+		Pause pause = plane.AddComponent<Pause>();
+		pause.PauseMenu = Child("PauseMenu", null, Vector3.zero, false);
+		pause.GameOverDialog = Child("GameOverDialog", null, Vector3.zero, false);
+		pause.MissionCompdialog = Child("MissionCompdialog", null, Vector3.zero, false);
+		pause.bgBars = Scene.Obj("bgBars");
+		pause.click = Scene.Sound("click");
+		// The time comes from LevelsScript.
+		plane.AddComponent<LevelTimer>().timer = 0;
+		LevelsScript ls = plane.AddComponent<LevelsScript>();
+		ls.fireTransforms = new Transform[10];
+		ls.landingPointTransforms = new Transform[10];
+		ls.levelTimes = new float[10];
+		for (int i = 0; i < 10; i++)
+		{
+			ls.fireTransforms[i] = Scene.Point("FirePlace" + (i + 1), FirePlace(i + 1));
+			ls.landingPointTransforms[i] = Scene.Point("LandingPlace" + (i + 1), LandingPlace(i + 1));
+			ls.levelTimes[i] = 90 + 10 * i;
+		}
+		Help help = plane.AddComponent<Help>();
+		help.canvas = Scene.Obj("HelpCanvas");
+		help.plane = plane;
+
+		// The heli on its pad, as in the hte level, with a water emitter aimed down and ahead.
+		GameObject heli = Scene.Obj("Gunship", null, new Vector3(0, 1, 0));
+		heli.tag = "Player";
+		help.players[0] = help.players[2] = heli;
+		HeliController hc = heli.AddComponent<HeliController>();
+		hc.myBody = Child("Body", heli, Vector3.zero, true).transform;
+		hc.magnetHandle = Child("MagnetHandle", heli, Vector3.zero, true).transform;
+		hc.magnet = Child("Magnet", heli, Vector3.zero, true).transform;
+		hc.halos = Child("Halos", heli, Vector3.zero, true);
+		hc.lightMat = new Material();
+		hc.LowerY = 0.5f;
+		hc.UpperY = 40;
+		hc.heliAudio = heli.AddComponent<AudioSource>();
+		hc.heliAudio.clip = Scene.Sound("rotor");
+		Anim(heli, "Rotor", 1);
+		heli.AddComponent<Rigidbody>();
+		heli.AddComponent<BoxCollider>().size = new Vector3(2, 2, 4);
+		DamageManager dm = heli.AddComponent<DamageManager>();
+		dm.HP = 400;
+		dm.plane = pause;
+		dm.smoke = Child("Smoke", heli, Vector3.zero, true);
+		dm.smoke.AddComponent<ParticleEmitter>().emit = false;
+		GameObject fx = Engine.Prefab(Scene.Obj("Explosion"));
+		Explosion ex = fx.AddComponent<Explosion>();
+		ex.Force = 10;
+		ex.Radius = 10;
+		ex.Sounds = new[] { Scene.Sound("explosion") };
+		fx.AddComponent<Rigidbody>();
+		fx.AddComponent<RagdollForce>();
+		GameObject flash = Child("Flash", fx, Vector3.zero, true);
+		flash.AddComponent<Light>().intensity = 8;
+		flash.AddComponent<FlashLight>();
+		dm.Effect = fx;
+		heli.AddComponent<FlightOnHit>();
+		GameObject water = Child("Water", heli, new Vector3(0, -1, 2), true);
+		water.transform.localRotation = Quaternion.Euler(45, 0, 0);
+		water.tag = "Water";
+		water.AddComponent<ParticleEmitter>();
+		GameObject spray = Child("Spray", water, Vector3.zero, true);
+		spray.AddComponent<ParticleEmitter>();
+		spray.AddComponent<Water2>();
+
+		// The rescue the heli plays at the first landing point.
+		Anim(Scene.Obj("HeliForAnimation"), "Rescue", 5);
+
+		GameObject cam = Scene.Obj("Main Camera", null, new Vector3(0, 2, -15));
+		cam.tag = "MainCamera";
+		cam.AddComponent<Camera>();
+		cam.AddComponent<AudioListener>();
+		cam.AddComponent<SmoothFollowBB>();
+		cam.AddComponent<LODcam>().lodDistances[12] = 500;
+
+		// The landing area by the fire (LevelsScript moves it) and the hospital.
+		GameObject text = Scene.Obj("ObjectiveText");
+		text.AddComponent<Text>();
+		for (int i = 1; i <= 2; i++)
+		{
+			GameObject lp = Scene.Obj("LandingPoint" + i, null, i == 1 ? LandingPlace(1) : Vector3.zero);
+			LandingPoint l = lp.AddComponent<LandingPoint>();
+			l.plane = pause;
+			l.objectiveText = text;
+			CapsuleCollider c = lp.AddComponent<CapsuleCollider>();
+			c.isTrigger = true;
+			c.radius = 5;
+			lp.AddComponent<MeshRenderer>();
+			if (i == 1) ls.landingPoint = lp.transform;
+		}
+
+		GameObject fire = Scene.Obj("Fire", null, FirePlace(1));
+		ls.fire = fire.transform;
+		FireScript f = fire.AddComponent<FireScript>();
+		f.outerCore = Child("OuterCore", fire, Vector3.zero, true);
+		f.outerCore.AddComponent<ParticleEmitter>();
+		f.innerCore = Child("InnerCore", fire, Vector3.zero, true);
+		f.innerCore.AddComponent<ParticleEmitter>();
+		f.smoke = Child("FireSmoke", fire, new Vector3(0, 3, 0), true);
+		fire.AddComponent<AudioSource>();
+		fire.AddComponent<BoxCollider>().size = new Vector3(4, 4, 4);
+
+		ArrowDirection arrow = Scene.Obj("Arrow").AddComponent<ArrowDirection>();
+		arrow.target = fire.transform;
+		arrow.player = heli;
+
+		// Scenery: a turning car with a glow (S detaches it, R reloads), the hospital model, music, a ball.
+		GameObject car = Scene.Obj("Car", null, new Vector3(-20, 0, 0));
+		car.AddComponent<RotateCar>();
+		GameObject glow = Child("Glow", car, new Vector3(0, 1, 3), true);
+		glow.AddComponent<MeshRenderer>();
+		glow.AddComponent<RotateGlow>();
+		glow.AddComponent<Test>();
+		GameObject hospital = Scene.Obj("Hospital", null, new Vector3(0, 0, -10));
+		hospital.AddComponent<MeshFilter>().mesh.vertices = new[] { new Vector3(1, 0, 0), new Vector3(0, 2, 3) };
+		hospital.AddComponent<RotatePivot180>();
+		GameObject music = Scene.Obj("Music");
+		music.AddComponent<AudioSource>().clip = Scene.Sound("music");
+		music.AddComponent<soundController>();
+		GameObject ball = Scene.Obj("Ball", null, new Vector3(20, 5, 0));
+		ball.AddComponent<Rigidbody>().velocity = new Vector3(0, 0, 3);
+		ball.AddComponent<velocityMinimizer>();
 	}
 }

@@ -10,6 +10,7 @@ using UnityEngine;
 public static class Host
 {
 	public static bool Quitted { get { return Engine.Quitted; } }
+	static readonly System.Collections.Generic.Dictionary<FieldInfo, object> launch = new System.Collections.Generic.Dictionary<FieldInfo, object>();
 
 	public static void Start(string game, string prefsFile)
 	{
@@ -22,9 +23,13 @@ public static class Host
 		foreach (Type t in typeof(GamePlayScript).Assembly.GetTypes().Concat(typeof(AdCallerScript).Assembly.GetTypes()))
 		{
 			if (t.IsGenericTypeDefinition) continue;
+			// Invoking a type initializer again does not rerun it, so the values are kept from the first run.
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-				if (!f.IsInitOnly && !f.IsLiteral && t.Namespace != "UnityEngine" && !t.FullName.StartsWith("UnityEngine")) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-			if (t.TypeInitializer != null && !t.FullName.StartsWith("UnityEngine")) t.TypeInitializer.Invoke(null, null);
+				if (!f.IsInitOnly && !f.IsLiteral && t.Namespace != "UnityEngine" && !t.FullName.StartsWith("UnityEngine"))
+				{
+					if (!launch.ContainsKey(f)) launch[f] = f.GetValue(null);
+					f.SetValue(null, launch[f]);
+				}
 		}
 		UnityEngine.Random.InitState(1);
 		Engine.Start(0, prefsFile);

@@ -174,7 +174,7 @@ public class GamePlayScript : MonoBehaviour
 				Time.timeScale = 1;
 				Time.fixedDeltaTime = 0.02f * Time.timeScale;
 				Time.maximumDeltaTime = Time.timeScale * initialMaxDeltaTime;
-				if(PlayerPrefs.GetString("Sound") != "OFF")
+				if(PlayerPrefs.GetString("Sound") != "FALSE")
 				{
 					AudioListener.volume = 1;
 				}
@@ -185,7 +185,7 @@ public class GamePlayScript : MonoBehaviour
 				Time.timeScale = 1;
 				Time.fixedDeltaTime = 0.02f * Time.timeScale;
 				Time.maximumDeltaTime = Time.timeScale * initialMaxDeltaTime;
-				if(PlayerPrefs.GetString("Sound") != "OFF")
+				if(PlayerPrefs.GetString("Sound") != "FALSE")
 				{
 					AudioListener.volume = 1;
 				}
@@ -197,7 +197,7 @@ public class GamePlayScript : MonoBehaviour
 				Time.timeScale = 1;
 				Time.fixedDeltaTime = 0.02f * Time.timeScale;
 				Time.maximumDeltaTime = Time.timeScale * initialMaxDeltaTime;
-				if(PlayerPrefs.GetString("Sound") != "OFF")
+				if(PlayerPrefs.GetString("Sound") != "FALSE")
 				{
 					AudioListener.volume = 1;
 				}

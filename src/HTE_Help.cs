@@ -175,7 +175,6 @@ public class HTE_Help : MonoBehaviour {
 				}
 				
 				plane.GetComponent<Pause>().enabled = true;
-				plane.GetComponent<LevelTimer>().enabled = true;
 				HeliTruckExcavTimer.startTimer = true;
 				SmoothFollowBB.show = true;
 				ExcavCam.show = true;

@@ -86,7 +86,7 @@ public class LeaderboardAchievement : MonoBehaviour
 				Social.ReportProgress(level9ClearedAID , 100 , (bool success) => {});
 				PlayerPrefs.SetString("Level9","done");
 			}
-			if(PlayerPrefs.GetString("GameComplete") == "TRUE" && PlayerPrefs.GetString("Level10") == string.Empty)
+			if(PlayerPrefs.GetString("GameCompleted") == "TRUE" && PlayerPrefs.GetString("Level10") == string.Empty)
 			{
 				Social.ReportProgress(level10ClearedAID , 100 , (bool success) => {});
 				PlayerPrefs.SetString("Level10","done");

@@ -290,6 +290,13 @@ public class Pause : MonoBehaviour
 					PlayerPrefs.SetString(("UnlockedLevel" + (i+1).ToString()),"TRUE");
 				}
 			}
+			for(int i=1;i<=9;i++)
+			{
+				if(PlayerPrefs.GetString("CurrentLevel") == ("Level_" + i.ToString()))
+				{
+					PlayerPrefs.SetString(("UnlockedLevel" + (i+1).ToString()),"TRUE");
+				}
+			}
 			bgBars.SetActive(false);
 			p=true;
 		}

@@ -8,7 +8,7 @@ public class velocityMinimizer : MonoBehaviour {
 	
 	void Update () {
 	
-		rigidbody.velocity.Normalize();
+		rigidbody.velocity = rigidbody.velocity.normalized;
 	}
 	
 	void off(){

@@ -21,15 +21,15 @@ namespace GooglePlayGames
 		}
 
 		public static bool DebugLogEnabled;
-		public static readonly PlayGamesPlatform Instance = new PlayGamesPlatform();
 		readonly LocalUser user = new LocalUser();
 		public readonly Dictionary<string, double> achievements = new Dictionary<string, double>();
 		public readonly Dictionary<string, long> scores = new Dictionary<string, long>();
 
+		// One platform a run: a new run of the host starts signed out.
 		public static PlayGamesPlatform Activate()
 		{
-			Social.Active = Instance;
-			return Instance;
+			if (!(Social.Active is PlayGamesPlatform)) Social.Active = new PlayGamesPlatform();
+			return (PlayGamesPlatform)Social.Active;
 		}
 
 		public ILocalUser localUser { get { return user; } }

@@ -244,6 +244,8 @@ namespace UnityEngine
 			foreach (KeyValuePair<Tuple<Collider, Collider>, bool> gone in touching.Where(t => !now.ContainsKey(t.Key)).ToList())
 			{
 				Collider a = gone.Key.Item1, b = gone.Key.Item2;
+				// As in Unity, a pair parted by a destroyed collider sends no exit.
+				if (!a || !b) continue;
 				if (gone.Value) { Send(a, "OnTriggerExit", b); Send(b, "OnTriggerExit", a); }
 				else { Send(a, "OnCollisionExit", Hit(a, b)); Send(b, "OnCollisionExit", Hit(b, a)); }
 			}
