@@ -32,22 +32,6 @@ public static class Fire
 	static Vector3 FirePlace(int n) { return new Vector3(20 * (n % 3 - 1), 2, 36 + 4 * n); }
 	static Vector3 LandingPlace(int n) { return FirePlace(n) + new Vector3(0, -2, -12); }
 
-	static GameObject Child(string name, GameObject parent, Vector3 local, bool active)
-	{
-		GameObject g = Scene.Obj(name, parent == null ? null : parent.transform, Vector3.zero);
-		g.transform.localPosition = local;
-		g.SetActive(active);
-		return g;
-	}
-
-	static Animation Anim(GameObject go, string clip, float length)
-	{
-		Animation a = go.AddComponent<Animation>();
-		a.clip = new AnimationClip { name = clip, length = length };
-		a.AddClip(a.clip, clip);
-		return a;
-	}
-
 	static void Level()
 	{
 		// Ground: the heli's down ray looks for layer 12.
@@ -58,12 +42,7 @@ public static class Fire
 
 		// The plane: pause and its dialogs, the level timer, the level places, help.
 		GameObject plane = Scene.Obj("Plane");
-		Pause pause = plane.AddComponent<Pause>();
-		pause.PauseMenu = Child("PauseMenu", null, Vector3.zero, false);
-		pause.GameOverDialog = Child("GameOverDialog", null, Vector3.zero, false);
-		pause.MissionCompdialog = Child("MissionCompdialog", null, Vector3.zero, false);
-		pause.bgBars = Scene.Obj("bgBars");
-		pause.click = Scene.Sound("click");
+		Pause pause = Scene.PauseOn(plane);
 		// The time comes from LevelsScript.
 		plane.AddComponent<LevelTimer>().timer = 0;
 		LevelsScript ls = plane.AddComponent<LevelsScript>();
@@ -81,49 +60,20 @@ public static class Fire
 		help.plane = plane;
 
 		// The heli on its pad, as in the hte level, with a water emitter aimed down and ahead.
-		GameObject heli = Scene.Obj("Gunship", null, new Vector3(0, 1, 0));
-		heli.tag = "Player";
+		GameObject heli = Scene.Heli("Gunship", new Vector3(0, 1, 0), pause, 400, Scene.Explosion());
 		help.players[0] = help.players[2] = heli;
-		HeliController hc = heli.AddComponent<HeliController>();
-		hc.myBody = Child("Body", heli, Vector3.zero, true).transform;
-		hc.magnetHandle = Child("MagnetHandle", heli, Vector3.zero, true).transform;
-		hc.magnet = Child("Magnet", heli, Vector3.zero, true).transform;
-		hc.halos = Child("Halos", heli, Vector3.zero, true);
-		hc.lightMat = new Material();
-		hc.LowerY = 0.5f;
-		hc.UpperY = 40;
-		hc.heliAudio = heli.AddComponent<AudioSource>();
-		hc.heliAudio.clip = Scene.Sound("rotor");
-		Anim(heli, "Rotor", 1);
-		heli.AddComponent<Rigidbody>();
-		heli.AddComponent<BoxCollider>().size = new Vector3(2, 2, 4);
-		DamageManager dm = heli.AddComponent<DamageManager>();
-		dm.HP = 400;
-		dm.plane = pause;
-		dm.smoke = Child("Smoke", heli, Vector3.zero, true);
-		dm.smoke.AddComponent<ParticleEmitter>().emit = false;
-		GameObject fx = Engine.Prefab(Scene.Obj("Explosion"));
-		Explosion ex = fx.AddComponent<Explosion>();
-		ex.Force = 10;
-		ex.Radius = 10;
-		ex.Sounds = new[] { Scene.Sound("explosion") };
-		fx.AddComponent<Rigidbody>();
-		fx.AddComponent<RagdollForce>();
-		GameObject flash = Child("Flash", fx, Vector3.zero, true);
-		flash.AddComponent<Light>().intensity = 8;
-		flash.AddComponent<FlashLight>();
-		dm.Effect = fx;
-		heli.AddComponent<FlightOnHit>();
-		GameObject water = Child("Water", heli, new Vector3(0, -1, 2), true);
+		GameObject water = Scene.Child("Water", heli, new Vector3(0, -1, 2));
 		water.transform.localRotation = Quaternion.Euler(45, 0, 0);
 		water.tag = "Water";
 		water.AddComponent<ParticleEmitter>();
-		GameObject spray = Child("Spray", water, Vector3.zero, true);
+		GameObject spray = Scene.Child("Spray", water, Vector3.zero);
 		spray.AddComponent<ParticleEmitter>();
 		spray.AddComponent<Water2>();
 
 		// The rescue the heli plays at the first landing point.
-		Anim(Scene.Obj("HeliForAnimation"), "Rescue", 5);
+		Animation rescue = Scene.Obj("HeliForAnimation").AddComponent<Animation>();
+		rescue.clip = new AnimationClip { name = "Rescue", length = 5 };
+		rescue.AddClip(rescue.clip, "Rescue");
 
 		GameObject cam = Scene.Obj("Main Camera", null, new Vector3(0, 2, -15));
 		cam.tag = "MainCamera";
@@ -151,11 +101,11 @@ public static class Fire
 		GameObject fire = Scene.Obj("Fire", null, FirePlace(1));
 		ls.fire = fire.transform;
 		FireScript f = fire.AddComponent<FireScript>();
-		f.outerCore = Child("OuterCore", fire, Vector3.zero, true);
+		f.outerCore = Scene.Child("OuterCore", fire, Vector3.zero);
 		f.outerCore.AddComponent<ParticleEmitter>();
-		f.innerCore = Child("InnerCore", fire, Vector3.zero, true);
+		f.innerCore = Scene.Child("InnerCore", fire, Vector3.zero);
 		f.innerCore.AddComponent<ParticleEmitter>();
-		f.smoke = Child("FireSmoke", fire, new Vector3(0, 3, 0), true);
+		f.smoke = Scene.Child("FireSmoke", fire, new Vector3(0, 3, 0));
 		fire.AddComponent<AudioSource>();
 		fire.AddComponent<BoxCollider>().size = new Vector3(4, 4, 4);
 
@@ -166,7 +116,7 @@ public static class Fire
 		// Scenery: a turning car with a glow (S detaches it, R reloads), the hospital model, music, a ball.
 		GameObject car = Scene.Obj("Car", null, new Vector3(-20, 0, 0));
 		car.AddComponent<RotateCar>();
-		GameObject glow = Child("Glow", car, new Vector3(0, 1, 3), true);
+		GameObject glow = Scene.Child("Glow", car, new Vector3(0, 1, 3));
 		glow.AddComponent<MeshRenderer>();
 		glow.AddComponent<RotateGlow>();
 		glow.AddComponent<Test>();

@@ -54,25 +54,9 @@ public static class Hte
 		cam.AddComponent<Camera>();
 		cam.AddComponent<AudioListener>();
 
-		// What a destroyed heli or truck leaves.
-		GameObject boom = Engine.Prefab(Scene.Obj("Explosion"));
-		Explosion ex = boom.AddComponent<Explosion>();
-		ex.Force = 10;
-		ex.Radius = 10;
-		boom.AddComponent<Rigidbody>();
-		boom.AddComponent<RagdollForce>();
-		GameObject flash = Obj("Flash", boom, Vector3.zero);
-		flash.AddComponent<Light>().intensity = 8;
-		flash.AddComponent<FlashLight>();
-
 		// The level's manager: pause and its dialogs, set-up, timer, help and tilt.
 		GameObject plane = Scene.Obj("Plane");
-		Pause pause = plane.AddComponent<Pause>();
-		pause.PauseMenu = Off(Scene.Obj("PauseMenu"));
-		pause.GameOverDialog = Off(Scene.Obj("GameOverDialog"));
-		pause.MissionCompdialog = Off(Scene.Obj("MissionCompdialog"));
-		pause.bgBars = Scene.Obj("bgBars");
-		pause.click = Scene.Sound("click");
+		Pause pause = Scene.PauseOn(plane);
 		LevelScript ls = plane.AddComponent<LevelScript>();
 		LevelControl lc = plane.AddComponent<LevelControl>();
 		HeliTruckExcavTimer timer = plane.AddComponent<HeliTruckExcavTimer>();
@@ -108,31 +92,9 @@ public static class Hte
 
 		// Phase 1: the heli (its magnet hangs 20 below it when open) and the container it carries
 		// to the drop zone; in reverse levels the heli then lands on its pad.
-		GameObject heli = Box("Heli", null, Vector3.zero, new Vector3(2, 2, 4), false, "Player");
-		heli.AddComponent<Rigidbody>();
-		heli.AddComponent<AudioSource>();
-		AnimationClip rotor = new AnimationClip { name = "Rotor", length = 1 };
-		Animation anim = heli.AddComponent<Animation>();
-		anim.AddClip(rotor, "Rotor");
-		anim.clip = rotor;
-		heli.AddComponent<FlightOnHit>();
-		HeliController hc = heli.AddComponent<HeliController>();
-		hc.UpperY = 100;
-		hc.LowerY = 0.5f;
-		hc.myBody = Obj("Body", heli, Vector3.zero).transform;
-		hc.heliAudio = hc.myBody.gameObject.AddComponent<AudioSource>();
-		hc.heliAudio.clip = Scene.Sound("rotor");
-		hc.halos = Obj("Halos", heli, Vector3.zero);
-		hc.lightMat = new Material();
-		hc.magnetHandle = Obj("MagnetHandle", heli, Vector3.zero).transform;
-		hc.magnet = Box("Magnet", heli, Vector3.zero, new Vector3(2, 2, 2), true, "Magnet").transform;
-		Obj("DummyTruckPos", heli, new Vector3(0, -21.5f, 0));
+		GameObject boom = Scene.Explosion();
 		// 1000 HP: a hard landing (300) shows on the bar, the fourth destroys the heli.
-		DamageManager dm = heli.AddComponent<DamageManager>();
-		dm.HP = 1000;
-		dm.Effect = boom;
-		dm.plane = pause;
-		dm.smoke = Smoke(heli);
+		GameObject heli = Scene.Heli("Heli", Vector3.zero, pause, 1000, boom);
 		GameObject zone = Icon(Box("TruckPoint", null, Vector3.zero, new Vector3(14, 14, 14), true, "Target"), false);
 		GameObject landing = Icon(Box("HeliLandingPoint", null, Vector3.zero, new Vector3(6, 4, 6), true, null), false);
 		landing.AddComponent<HeliAndExcavPoint>();
@@ -214,7 +176,7 @@ public static class Hte
 		GameObject miniMap = Scene.Obj("MiniMap"), miniMapHeli = Scene.Obj("MiniMapHeli");
 
 		help.players = new[] { heli, truck, excav };
-		help.panels = new[] { Off(Scene.Obj("HeliHelp")), Off(Scene.Obj("TruckHelp")), Off(Scene.Obj("ExcavHelp")) };
+		help.panels = new[] { Scene.Off(Scene.Obj("HeliHelp")), Scene.Off(Scene.Obj("TruckHelp")), Scene.Off(Scene.Obj("ExcavHelp")) };
 		lc.heli = heli; lc.heliCam = heliCam; lc.dummyTruck = container; lc.truckPoint = zone; lc.heliLandingPoint = landing;
 		lc.truckParent = truckParent; lc.truckCam = truckCam; lc.dummyExcav = dummyExcav; lc.truckSnow = truckSnow;
 		lc.truck = truck.transform; lc.trailer = trailer.transform; lc.excavPoint = excavPoint; lc.roadSnow = roadSnow;
@@ -226,15 +188,7 @@ public static class Hte
 
 	static GameObject Obj(string name, GameObject parent, Vector3 local)
 	{
-		GameObject g = Scene.Obj(name, parent ? parent.transform : null, Vector3.zero);
-		g.transform.localPosition = local;
-		return g;
-	}
-
-	static GameObject Off(GameObject g)
-	{
-		g.SetActive(false);
-		return g;
+		return parent ? Scene.Child(name, parent, local) : Scene.Obj(name, null, local);
 	}
 
 	static GameObject Box(string name, GameObject parent, Vector3 local, Vector3 size, bool trigger, string tag)
