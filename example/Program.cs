@@ -15,6 +15,7 @@ public static class Program
 		string line;
 		while (!Host.Quitted && (line = Console.ReadLine()) != null)
 			Console.Write(Host.Command(line));
+		if (Host.Quitted) Console.WriteLine("quit");
 		return 0;
 	}
 }

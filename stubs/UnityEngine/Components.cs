@@ -10,8 +10,7 @@ namespace UnityEngine
 	public class Texture : Object { }
 	public class Texture2D : Texture
 	{
-		public int width, height;
-		public Texture2D(int width, int height) { this.width = width; this.height = height; name = ""; }
+		public Texture2D(int width, int height) { name = ""; }
 	}
 
 	public class AudioClip : Object
@@ -27,7 +26,6 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1, pitch = 1;
-		public bool loop, mute;
 		public bool isPlaying { get; private set; }
 
 		static void Heard(string what, AudioClip clip)
@@ -57,7 +55,6 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60;
 		public float[] layerCullDistances = new float[32];
 		public static Camera main
 		{
@@ -67,14 +64,12 @@ namespace UnityEngine
 
 	public class Light : Behaviour
 	{
-		public float intensity = 1, range = 10;
-		public Color color = Color.white;
+		public float intensity = 1;
 	}
 
 	public class Material : Object
 	{
 		public Color color = Color.white;
-		public Texture mainTexture;
 		public Vector2 mainTextureOffset;
 		public void SetTextureOffset(string propertyName, Vector2 offset)
 		{
@@ -89,7 +84,7 @@ namespace UnityEngine
 		internal override Component Clone()
 		{
 			Renderer r = (Renderer)base.Clone();
-			r.material = new Material { color = material.color, mainTexture = material.mainTexture, mainTextureOffset = material.mainTextureOffset };
+			r.material = new Material { color = material.color, mainTextureOffset = material.mainTextureOffset };
 			return r;
 		}
 	}
@@ -206,7 +201,6 @@ namespace UnityEngine
 		}
 		public void Stop() { stopped = true; }
 		public void Resume() { stopped = false; }
-		public float remainingDistance { get { return hasPath ? Vector3.Distance(transform.position, target) : 0; } }
 
 		internal void Advance(float dt)
 		{
@@ -220,13 +214,12 @@ namespace UnityEngine
 	public class GUIStyleState
 	{
 		public Texture2D background;
-		public Color textColor = Color.black;
 	}
 
 	public class GUIStyle
 	{
 		public int fontSize;
-		public GUIStyleState normal = new GUIStyleState(), hover = new GUIStyleState(), active = new GUIStyleState();
+		public GUIStyleState normal = new GUIStyleState(), hover = new GUIStyleState();
 	}
 
 	// Every call in OnGUI is recorded in the frame's screen list; Button is true in the frame the host clicks it.
@@ -255,7 +248,6 @@ namespace UnityEngine
 	{
 		public Texture texture;
 		public Rect pixelInset;
-		public Color color = Color.white;
 		internal Rect ScreenRect()
 		{
 			Vector3 p = transform.position;
@@ -270,7 +262,5 @@ namespace UnityEngine.UI
 	public class Text : Behaviour
 	{
 		public string text = "";
-		public int fontSize;
-		public Color color = Color.white;
 	}
 }

@@ -17,12 +17,11 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity, angularVelocity;
+		public Vector3 velocity;
 		public bool isKinematic, useGravity = true;
 		public float mass = 1;
 		public RigidbodyConstraints constraints;
 
-		public void AddForce(Vector3 force) { velocity += force / mass; }
 		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier)
 		{
 			Vector3 from = explosionPosition - Vector3.up * upwardsModifier;
@@ -80,13 +79,13 @@ namespace UnityEngine
 	public class CapsuleCollider : Collider
 	{
 		public float radius = 0.5f, height = 2;
-		internal override Vector3 Extents { get { return new Vector3(radius, Mathf.Max(radius, height / 2), radius); } }
+		internal override Vector3 Extents { get { return new Vector3(radius, Math.Max(radius, height / 2), radius); } }
 	}
 
 	// A wheel: takes no part in contacts; rpm follows how fast its transform moves and its radius.
 	public class WheelCollider : Collider
 	{
-		public float radius = 0.5f, brakeTorque, motorTorque, steerAngle;
+		public float radius = 0.5f, brakeTorque, motorTorque;
 		public float rpm { get; private set; }
 		Vector3? last;
 		internal void Advance(float dt)

@@ -28,7 +28,6 @@ namespace UnityEngine
 		{
 			Engine.timers.Add(new Engine.Timer { owner = this, method = methodName, due = Engine.scaledTime + time, repeat = repeatRate });
 		}
-		public void CancelInvoke() { Engine.timers.RemoveAll(t => t.owner == this); }
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			Engine.Routine r = new Engine.Routine { owner = this };
@@ -37,7 +36,6 @@ namespace UnityEngine
 			Engine.Resume(r);
 			return new Coroutine();
 		}
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class YieldInstruction { }
@@ -59,7 +57,6 @@ namespace UnityEngine
 		public static float maximumDeltaTime = 1f / 3;
 		public static float deltaTime { get { return Engine.FrameTime * timeScale; } }
 		public static float time { get { return Engine.scaledTime; } }
-		public static int frameCount { get { return Engine.Frame; } }
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -114,14 +111,14 @@ namespace UnityEngine
 		public static int sleepTimeout;
 	}
 
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, Android = 11, LinuxPlayer = 13 }
 
 	public static class Application
 	{
 		public static int loadedLevel { get; internal set; }
 		public static string loadedLevelName { get; internal set; }
 		public static RuntimePlatform platform { get; internal set; }
-		public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
+		public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android; } }
 
 		public static void LoadLevel(int index) { Engine.pendingLevel = index; }
 		public static void LoadLevel(string name)
@@ -179,16 +176,12 @@ namespace UnityEngine
 		}
 
 		public static void SetInt(string key, int value) { Set(key, value); }
-		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value); }
 		public static int GetInt(string key) { return Get(key, 0); }
 		public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
-		public static float GetFloat(string key) { return Get(key, 0f); }
-		public static float GetFloat(string key, float defaultValue) { return Get(key, defaultValue); }
 		public static string GetString(string key) { return Get(key, ""); }
 		public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteAll() { values.Clear(); Save(); }
 		public static void Save()
 		{
 			if (file == null) return;
@@ -200,7 +193,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Engine.Log(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Log(message); }
 		public static void LogError(object message) { Log(message); }
 	}
 
