@@ -21,6 +21,7 @@ public static class Fire
 		m.clickFX = Scene.Sound("click");
 		m.backFX = Scene.Sound("back");
 		Scene.Obj("AdCallerObject").AddComponent<AdCallerScript>();
+		Scene.Obj("GoogleAnalytics").AddComponent<GoogleAnalyticsV3>();
 	}
 
 	static void Loading()

@@ -38,7 +38,7 @@ public class BucketPickerScript : MonoBehaviour
 
 	void OnTriggerStay(Collider other)
 	{
-		if (other.collider.tag =="RoadSnow" && allow && scoopScript.ScoopUp)
+		if (other.collider.tag =="RoadSnow" && allow && !full && scoopScript.ScoopUp)
 		{    
 			Destroy(other.gameObject);
 			imaginarySnow.SetActive(true);
@@ -56,7 +56,7 @@ public class BucketPickerScript : MonoBehaviour
 		{ 
 			allow = true;
 		}
-		if (other.collider.tag =="DummyTrailer" && allow && scoopScript.ScoopDown)
+		if (other.collider.tag =="DummyTrailer" && allow && full && scoopScript.ScoopDown)
         {
 			imaginarySnow.SetActive(false);
 			allow = false;

@@ -24,7 +24,8 @@ public class CanControlScript : MonoBehaviour
 	{
 		input = Application.platform == RuntimePlatform.Android ? AccelerometerCalibrator.CalliberatedInput : new Vector3(Input.GetAxis("Horizontal"), Input.GetAxis("Vertical"), 0);
 
-		if(input.y != 0)
+		// A small reading counts as no throttle, so a phone held level stops the truck
+		if(Mathf.Abs(input.y) > 0.1f)
 		{
 			float target = input.y > 0 ? topSpeed * input.y : reverseSpeed * -input.y;
 			currentSpeed = Mathf.Lerp(currentSpeed, target, Time.deltaTime);

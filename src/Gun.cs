@@ -13,6 +13,7 @@ public class Gun : MonoBehaviour
 	public float turnSpeed = 30f;
 
 	private int damage;
+	private bool firePressed;
 	private Vector3 input;
 	private Vector3 rot;
 
@@ -44,10 +45,11 @@ public class Gun : MonoBehaviour
 		rot.x -= input.y * turnSpeed * Time.deltaTime;
 		this.transform.localEulerAngles = rot;
 
-		if(Input.GetKeyDown(KeyCode.Space) && CanShoot())
+		if((Input.GetKeyDown(KeyCode.Space) || firePressed) && CanShoot())
 		{
 			Fire();
 		}
+		firePressed = false;
 	}
 
 	void Fire()
@@ -100,7 +102,8 @@ public class Gun : MonoBehaviour
 		{
 			if(GUI.Button(new Rect((Screen.width * 0.78f), (Screen.height * 0.75f), (Screen.width * 0.2f), (Screen.height * 0.2f)), "FIRE", fireButton))
 			{
-				Fire();
+				// Taken in the next Update, as Space's shot is
+				firePressed = true;
 			}
 		}
 	}

@@ -88,10 +88,6 @@ public class LandingPoint : MonoBehaviour
                 timer = 0;
                 showBlack = false;
                 blackAlpha = 1;
-                if (reachedSecondLP)//if second LP is touched
-                {
-                    plane.Missioncomplete();
-                }
                 if (!animStarted && !heliWithAnim.activeInHierarchy)
                 {
                     animStarted = true;
@@ -139,8 +135,10 @@ public class LandingPoint : MonoBehaviour
                     if (!objectiveText.activeInHierarchy)
                         objectiveText.SetActive(true);
                 }
-                if (reachedSecondLP)
+                if (reachedSecondLP)//if second LP is touched
                 {
+                    if (name == "LandingPoint2")
+                        plane.Missioncomplete();
                     enabled = false;
                     return;
                 }

@@ -48,6 +48,7 @@ public class FireTests
 		Play.Start("fire", "UnlockedLevel3=TRUE");
 		string s = Play.Do("click PLAY\nclick 3\nclick START\nwait 4\nscreen\nwhere Fire\nwhere LandingPoint1\nwhere HelpCanvas");
 		Assert.Contains("label \"110\"", s);
+		Assert.Contains("log: Analytics: screen Level", s);
 		Assert.Contains("button \"Close\"", s);
 		Assert.DoesNotContain("power", s);
 		Assert.Contains("Fire at (-20.0, 2.0, 48.0)", s);
@@ -89,8 +90,11 @@ public class FireTests
 		s = Play.Do("wait 12\nscreen\nwhere Gunship");
 		Assert.Contains("text \"Get Back To the Hospital and Land with slow speed\"", s);
 		Assert.Contains("Gunship at (0.0, 1.0, 30.0) active", s);
-		s = Play.Do(Back + "screen\nprefs");
+		// The black fades out before MISSION COMPLETE shows.
+		Assert.Matches("texture \"Black\" .* alpha 0\\.[1-9]", Play.Do(Back + "wait 1\nscreen"));
+		s = Play.Do("wait 3\nscreen\nprefs");
 		Assert.Contains("label \"MISSION COMPLETE\"", s);
+		Assert.DoesNotContain("\"Black\"", s);
 		Assert.Contains("UnlockedLevel2 = TRUE", s);
 		Assert.Equal(left, Timer.timer);
 		Assert.Contains("button \"2\"", Play.Do("click MENU\nclick CLOSE\nclick PLAY\nscreen"));

@@ -71,7 +71,7 @@ public class HteTests
 	[Fact]
 	public void T4_TruckLevelPlacesAndShowsItsPhase()
 	{
-		Level(2);
+		Assert.Contains("log: Analytics: screen Level2", Level(2));
 		string s = Play.Do("where Truck\nwhere TruckCam\nwhere ExcavPoint\nwhere RoadSnow\nwhere DummyTrailer\nwhere MiniMap\nwhere Heli\nwhere Container\nwhere Excavator");
 		Assert.Contains("Truck at (0.0, 1.0, 40.0) active", s);
 		Assert.Contains("TruckCam at (0.0, 2.0, 25.0) active", s);
@@ -143,6 +143,9 @@ public class HteTests
 		Assert.Equal(0, Get<CanControlScript>("Truck").currentSpeed);
 		Assert.Contains("texture \"Black\"", s);
 		Assert.Contains("label \"MISSION COMPLETE\"", Play.Do("wait 2\nscreen"));
+		// Tilted, a phone held nearly level counts as no throttle and parks the truck.
+		Level(2);
+		Assert.Contains("label \"MISSION COMPLETE\"", Play.Do("tilt 0 0.5 0\nwait 3\ntilt 0 0.02 0\nwait 20\nscreen"));
 	}
 
 	[Fact]
@@ -296,14 +299,19 @@ public class HteTests
 	}
 
 	[Fact]
-	public void ScoopTakesOnePiecePerPress()
+	public void ScoopTakesOnePieceIntoAnEmptyBucketAndDumpsOnlyAFullOne()
 	{
 		Level(3);
 		string s = Play.Do("key Q\nhold 1090 430 1\nwhere SnowPiece0\nwhere SnowPiece1\nwhere SnowPiece2");
 		Assert.Equal(1, s.Split("no object").Length - 1);
-		s = Play.Do("axis 0 0.3\nwait 1\naxis 0 0\nwait 3\nkey Q\nwhere SnowPiece1\nwhere SnowPiece2");
-		Assert.Contains("no object \"SnowPiece1\"", s);
-		Assert.Contains("SnowPiece2 at (0.0, 1.0, 85.0) active", s);
+		// Full, it takes no more road snow.
+		s = Play.Do("axis 0 0.3\nwait 1\naxis 0 0\nwait 3\nkey Q\nwhere SnowPiece1");
+		Assert.Contains("SnowPiece1 at (0.0, 1.0, 81.0) active", s);
+		// Empty over the trailer, scoop-down loads nothing.
+		Level(3);
+		s = Play.Do("axis 0 -0.3\nwait 0.5\naxis 0 0\nwait 5\nhold 1090 610 0.3\nwait 3\nscreen");
+		Assert.DoesNotContain("MISSION COMPLETE", s);
+		Assert.False(Engine.FindAny("DummyTruckTrailer").transform.FindChild("Snow").GetComponent<MeshRenderer>().enabled);
 	}
 
 	[Fact]

@@ -90,6 +90,7 @@ public class HuntTests
 		Assert.True(Time.timeScale < 0.1f);
 		s = Play.Do("wait 10\nscreen");
 		Assert.Contains("label \"HUNT COMPLETED\"", s);
+		Assert.Contains("log: Analytics: screen Level_1", s);
 		Assert.Equal(1, PlayerPrefs.GetInt("HeadShots"));
 	}
 
@@ -103,6 +104,9 @@ public class HuntTests
 		Play.Do("wait 1.5");
 		Assert.All(herd, a => Assert.Equal(3, a.state));
 		Assert.All(herd.Select((a, i) => a.transform.position.magnitude - from[i]), d => Assert.True(d > 2));
+		// The FIRE button's shot in the frame a deer spawns.
+		Level(5, Sky + "wait 3.42\nclick FIRE");
+		Assert.Equal(2, Animal("NordicDeer").state);
 	}
 
 	[Fact]

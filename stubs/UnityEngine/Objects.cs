@@ -37,13 +37,15 @@ namespace UnityEngine
 			if (t <= 0) Engine.pendingDestroy.Add(obj);
 			else Engine.timers.Add(new Engine.Timer { due = Engine.scaledTime + t, action = () => Engine.pendingDestroy.Add(obj) });
 		}
+		// The game object's root stays when another scene loads.
+		public static void DontDestroyOnLoad(Object target) { ((GameObject)target).transform.root.gameObject.kept = true; }
 	}
 
 	public class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
 		internal bool selfActive = true;
-		internal bool prefab;
+		internal bool prefab, kept;
 		public string tag = "Untagged";
 		public int layer;
 		public Transform transform { get; private set; }
