@@ -44,8 +44,10 @@ public static class Fire
 		// The plane: pause and its dialogs, the level timer, the level places, help.
 		GameObject plane = Scene.Obj("Plane");
 		Pause pause = Scene.PauseOn(plane);
-		// The time comes from LevelsScript.
-		plane.AddComponent<LevelTimer>().timer = 0;
+		// The time comes from LevelsScript; the timer is off until Help starts play.
+		LevelTimer levelTimer = plane.AddComponent<LevelTimer>();
+		levelTimer.timer = 0;
+		levelTimer.enabled = false;
 		LevelsScript ls = plane.AddComponent<LevelsScript>();
 		ls.fireTransforms = new Transform[10];
 		ls.landingPointTransforms = new Transform[10];

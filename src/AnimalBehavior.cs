@@ -148,8 +148,8 @@ public class AnimalBehavior : MonoBehaviour {
 						else{
 							agent.speed = runningSpeed;
 						}
-						animation[currentAnimation].speed = 1;	
 					}
+					animation[currentAnimation].speed = 1;	
 				}
 			}
 			
@@ -355,6 +355,10 @@ public class AnimalBehavior : MonoBehaviour {
 			//GIRAR
 			case 6:
 				float angle = Vector3.Angle(walkPoints[walkIndex].position - transform.position,transform.forward);
+				// Measured round to the right, so a point on the left lies above 180 degrees.
+				if(Vector3.Cross(transform.forward, walkPoints[walkIndex].position - transform.position).y < 0){
+					angle = 360 - angle;
+				}
 				// Within 45 degrees of the point counts as facing it, so walking or fleeing
 				// resumes.
 				if((angle >= 0 && angle <= 45) || (angle >= 315 && angle <= 360)){

@@ -25,8 +25,11 @@ public class Enemy : MonoBehaviour {
 		}
 		// Level the target to the enemy's height so it stays upright and moves only horizontally.
 		targetPosition.y = transform.position.y;
-		Quaternion rotation = Quaternion.LookRotation((targetPosition-transform.position).normalized);
-		transform.rotation = Quaternion.Lerp(transform.rotation, rotation, Time.deltaTime*5);
+		// At the target there is no direction to look along, so the enemy keeps its heading.
+		if(targetPosition != transform.position){
+			Quaternion rotation = Quaternion.LookRotation((targetPosition-transform.position).normalized);
+			transform.rotation = Quaternion.Lerp(transform.rotation, rotation, Time.deltaTime*5);
+		}
 		transform.position = Vector3.MoveTowards(transform.position, targetPosition, Time.deltaTime*Speed);
 	}
 }

@@ -141,6 +141,7 @@ public class HTE_Help : MonoBehaviour {
 				HeliTruckExcavTimer.startTimer = true;
 				SmoothFollowBB.show = true;
 				ExcavCam.show = true;
+				FireScript.started = true;
 				
 				if(canvas.activeInHierarchy)
 				{
@@ -178,6 +179,7 @@ public class HTE_Help : MonoBehaviour {
 				HeliTruckExcavTimer.startTimer = true;
 				SmoothFollowBB.show = true;
 				ExcavCam.show = true;
+				FireScript.started = true;
 				
 				if(canvas.activeInHierarchy)
 				{

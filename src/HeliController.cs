@@ -404,12 +404,12 @@ public class HeliController : MonoBehaviour
 			}
 			else if(touch.phase == TouchPhase.Ended && !Pause.p) // Ended
 			{
-				if(RectForward.Contains(touchPos) &&  forwardFID == touch.fingerId)
+				if(forwardFID == touch.fingerId)
 				{
 					forwardFID = -1;
 					RectForward = RectForwardN;
 				}
-				if(RectBack.Contains(touchPos) &&  backFID == touch.fingerId)
+				if(backFID == touch.fingerId)
 				{
 					backFID = -1;
 					RectBack = RectBackN;
@@ -455,12 +455,12 @@ public class HeliController : MonoBehaviour
 			}
 			else if(touch.phase == TouchPhase.Canceled && !Pause.p)
 			{
-				if(RectForward.Contains(touchPos) &&  forwardFID == touch.fingerId)
+				if(forwardFID == touch.fingerId)
 				{
 					forwardFID = -1;
 					RectForward = RectForwardN;
 				}
-				if(RectBack.Contains(touchPos) &&  backFID == touch.fingerId)
+				if(backFID == touch.fingerId)
 				{
 					backFID = -1;
 					RectBack = RectBackN;
@@ -605,7 +605,7 @@ public class HeliController : MonoBehaviour
 			{
 				GUI.DrawTexture(RectStart, startT);
 			}
-			else
+			else if(!firstTime)
 			{
 				GUI.DrawTexture(RectStart, startT);
 			}

@@ -112,8 +112,10 @@ public class Help : MonoBehaviour {
 				if(player.GetComponent<ExcavatorOperationScript>())
 					player.GetComponent<ExcavatorOperationScript>().enabled = true;
 					plane.GetComponent<Pause>().enabled = true;
+				plane.GetComponent<LevelTimer>().enabled = true;
 				SmoothFollowBB.show = true;
 				ExcavCam.show = true;
+				FireScript.started = true;
 			
 				if(canvas.activeInHierarchy)			
 					canvas.SetActive(false);
@@ -142,6 +144,7 @@ public class Help : MonoBehaviour {
 				plane.GetComponent<LevelTimer>().enabled = true;
 				SmoothFollowBB.show = true;
 				ExcavCam.show = true;
+				FireScript.started = true;
 				
 				if(canvas.activeInHierarchy)			
 					canvas.SetActive(false);

@@ -28,10 +28,9 @@ public class LeaderboardAchievement : MonoBehaviour
 		PlayGamesPlatform.Activate();
 		PlayGamesPlatform.DebugLogEnabled = true;
 		mainScreen = true;
-		if(PlayerPrefs.GetInt("OnceOnly") == 0)//coz its coll multiple times,after backbutton
+		if(!Social.localUser.authenticated)//coz its coll multiple times,after backbutton
 		{
 			Social.localUser.Authenticate((bool success) => {});
-			PlayerPrefs.SetInt("OnceOnly",1);
 		}
 		PlayerPrefs.SetInt("PostScore",1);
 	}

@@ -47,7 +47,7 @@ public class FireTests
 	{
 		Play.Start("fire", "UnlockedLevel3=TRUE");
 		string s = Play.Do("click PLAY\nclick 3\nclick START\nwait 4\nscreen\nwhere Fire\nwhere LandingPoint1\nwhere HelpCanvas");
-		Assert.Contains("label \"110\"", s);
+		Assert.DoesNotContain("label \"110\"", s);
 		Assert.Contains("log: Analytics: screen Level", s);
 		Assert.Contains("button \"Close\"", s);
 		Assert.DoesNotContain("power", s);
@@ -59,6 +59,14 @@ public class FireTests
 		Assert.Contains("texture \"power,,@\"", s);
 		Assert.Contains("NoHelp = 1", s);
 		Assert.Contains("HelpCanvas at (0.0, 0.0, 0.0) inactive", s);
+	}
+
+	// Help: Close starts the level timer, as Do Not Show Again does.
+	[Fact]
+	public void HelpCloseStartsTheLevelTimer()
+	{
+		Play.Start("fire");
+		Assert.Contains("label \"87\"", Play.Do("click PLAY\nclick 1\nclick START\nwait 3.1\nclick Close\nwait 2\nscreen"));
 	}
 
 	[Fact]

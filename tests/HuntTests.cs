@@ -249,4 +249,38 @@ public class HuntTests
 		Assert.False(PlayerPrefs.HasKey("UnlockedLevel11"));
 		Assert.Equal(next, s.Contains("button \"NEXT\""));
 	}
+
+	// AnimalBehavior: a walk point behind on the left is turned to leftward, the short way round.
+	[Fact]
+	public void AnimalTurnsTheShortWayToItsWalkPoint()
+	{
+		Level(1, "");
+		AnimalBehavior a = Animal("NordicDeer");
+		a.transform.rotation = Quaternion.Euler(0, 120, 0);
+		a.state = 6;
+		Play.Do("wait 1");
+		Assert.Equal(100, Vector3.Angle(a.walkPoints[0].position - a.transform.position, a.transform.forward), 1);
+	}
+
+	// Enemy: at its target it keeps its heading until it picks the next one.
+	[Fact]
+	public void EnemyKeepsItsHeadingAtItsTarget()
+	{
+		Level(1, "");
+		Enemy e = GameObject.Find("Enemy").GetComponent<Enemy>();
+		e.targetPosition = e.transform.position + new Vector3(-3, 0, 0);
+		e.timethink = 1000;
+		Play.Do("wait 2");
+		Assert.Equal(-1, e.transform.forward.x, 0.05f);
+	}
+
+	// LeaderboardAchievement: a later launch, which starts signed out, signs in again and reports what is new.
+	[Fact]
+	public void LaterLaunchSignsInAgain()
+	{
+		Play.Start("hunt", "OnceOnly=#1", "Level1=done", "UnlockedLevel3=TRUE");
+		string s = Play.Do("screen");
+		Assert.Contains("log: PlayGames: signed in as local player", s);
+		Assert.Contains("log: PlayGames: achievement Level2Cleared 100", s);
+	}
 }
