@@ -34,8 +34,8 @@ public class GamePlayScript : MonoBehaviour
 		runActivated = false;
 		gameOverAD = false;
 		levelClearAD = false;
-		button.fontSize = (int)(Screen.width*35)/1000;
-		textStyle.fontSize = (int)(Screen.width*100)/1000;
+		button.fontSize = (Screen.width*35)/1000;
+		textStyle.fontSize = (Screen.width*100)/1000;
 		
 		if(PlayerPrefs.GetString ("Sound") == "FALSE")
 		{

@@ -100,7 +100,7 @@ public class HTE_Help : MonoBehaviour {
 			show = false;
 		}
 		
-		button.fontSize = (int)(Screen.width * 30)/1000;
+		button.fontSize = (Screen.width * 30)/1000;
 	}
 	
 	// Update is called once per frame

@@ -8,9 +8,9 @@ public class HeliController : MonoBehaviour
 	[HideInInspector] public bool attached;
 
 	private bool firstTime = true;
-	private bool check1 = true;
-	private bool check2;
-	private bool check3;
+	private bool startHint = true;
+	private bool upHint;
+	private bool speedHint;
 
 	private bool showUp = true;
 	private bool showStart = true;
@@ -89,9 +89,9 @@ public class HeliController : MonoBehaviour
 
 	private void BlinkTex()
 	{
-		if(check1)
+		if(startHint)
 			showStart = !showStart;
-		if(check2)
+		if(upHint)
 			showUp = !showUp;
 	}
 
@@ -326,11 +326,11 @@ public class HeliController : MonoBehaviour
 			{
 				if(RectForward.Contains(touchPos) &&  forwardFID == -1 && start)
 				{
-					if(firstTime && check2)
+					if(firstTime && upHint)
 					{
-						check2 = false;
+						upHint = false;
 						showUp = true;
-						check3 = true;
+						speedHint = true;
 					}
 					forwardFID = touch.fingerId;
 					RectForward = RectForwardP;
@@ -349,8 +349,8 @@ public class HeliController : MonoBehaviour
 					if(firstTime)
 					{
 						showStart = true;
-						check1 = false;
-						check2 = true;
+						startHint = false;
+						upHint = true;
 					}
 					start = true;
 					this.animation.Play();
@@ -416,9 +416,9 @@ public class HeliController : MonoBehaviour
 				}
 				if(RectSpeed.Contains(touchPos))
 				{
-					if(firstTime && check3)
+					if(firstTime && speedHint)
 					{
-						check3 = false;
+						speedHint = false;
 						showSpeed = true;
 						firstTime = false;
 					}
@@ -473,16 +473,16 @@ public class HeliController : MonoBehaviour
 		}
 		if(forwardFID == -1 && backFID == -1)
 		{
-			bool flag = true;
+			bool settling = true;
 			int timeLeap = 1;
 			if(downLimit)
 				timeLeap = 5;
 			if(currentHeightSpd <= 0.1f && currentHeightSpd >= -0.1f)
 			{
 				currentHeightSpd = 0f;
-				flag = false;
+				settling = false;
 			}
-			if(flag)
+			if(settling)
 			{
 				currentHeightSpd = Mathf.Lerp(currentHeightSpd, 0, Time.deltaTime * timeLeap);
 			}
@@ -551,20 +551,20 @@ public class HeliController : MonoBehaviour
 
 	void OnCollisionEnter(Collision col) {
 
-		bool flag = true;
+		bool crash = true;
 		if (col.gameObject.tag == "Barrier") {
 			bound = true;
-			flag = false;
+			crash = false;
 		}
 		if (col.collider.tag != "Barrier" && !magnetOpened) {
 			foreach(ContactPoint contact in col.contacts)
 			{
 				if(contact.normal.y >= 0.9f)
 				{
-					flag = false;
+					crash = false;
 				}
 			}
-			if(currentHeightSpd >= -3f && currentSpeed < 3f && currentSpeed > -3f && flag == false)
+			if(currentHeightSpd >= -3f && currentSpeed < 3f && currentSpeed > -3f && crash == false)
 			{
 				this.start = false;
 				currentSpeed = 0;
@@ -575,7 +575,7 @@ public class HeliController : MonoBehaviour
 			else if(currentSpeed > 3 || currentSpeed < -3 || currentHeightSpd < -3f)
 			{
 				this.gameObject.GetComponent<DamageManager>().ApplyDamage(300, col.gameObject);
-				flag = true;
+				crash = true;
 			}
 		} else if(col.gameObject.tag != "Barrier") {
 			if(this.currentSpeed < blastSpeed) 
@@ -587,7 +587,7 @@ public class HeliController : MonoBehaviour
 				this.gameObject.GetComponent<DamageManager>().ApplyDamage( 1000, col.gameObject);
 			}
 		}
-		if(flag && audio.enabled)
+		if(crash && audio.enabled)
 		{
 			audio.PlayOneShot(collisionFX);
 		}
