@@ -1,4 +1,4 @@
-// The fire game through the example's scenes: each job F1..F7 as a player plays it, then the rules
+// The fire game through the example's scenes: each job as a player plays it, then the rules
 // the jobs rest on.
 using UnityEngine;
 using Xunit;
@@ -20,7 +20,7 @@ public class FireTests
 	static LevelTimer Timer { get { return Get("Plane").GetComponent<LevelTimer>(); } }
 
 	[Fact]
-	public void F1_MenuStoresTheLevelAndStarts()
+	public void MenuStoresTheLevelAndStarts()
 	{
 		Play.Start("fire", "RateUs=TRUE", "UnlockedLevel3=TRUE");
 		string s = Play.Do("screen\nclick DO NOT SHOW AGAIN\nclick 2\nclick ON\nclick PLAY\nscreen\nclick 3\nclick START\nscreen\nprefs");
@@ -35,7 +35,7 @@ public class FireTests
 	}
 
 	[Fact]
-	public void F2_LoadingShowsForThreeSeconds()
+	public void LoadingShowsForThreeSeconds()
 	{
 		Play.Start("fire");
 		Assert.StartsWith("scene HeliLoading", Play.Do("click PLAY\nclick 1\nclick START\nwait 2.9\nscreen"));
@@ -43,7 +43,7 @@ public class FireTests
 	}
 
 	[Fact]
-	public void F3_LevelPlacesTheFireAndTimesItUnderTheHelp()
+	public void LevelPlacesTheFireAndTimesItUnderTheHelp()
 	{
 		Play.Start("fire", "UnlockedLevel3=TRUE");
 		string s = Play.Do("click PLAY\nclick 3\nclick START\nwait 4\nscreen\nwhere Fire\nwhere LandingPoint1\nwhere HelpCanvas");
@@ -70,7 +70,7 @@ public class FireTests
 	}
 
 	[Fact]
-	public void F4_WaterPutsTheFireOut()
+	public void WaterPutsTheFireOut()
 	{
 		Play.Start("fire", "NoHelp=#1");
 		string s = Play.Do(Menu + Power + "screen");
@@ -87,7 +87,7 @@ public class FireTests
 	}
 
 	[Fact]
-	public void F5_LandingsEndTheMission()
+	public void LandingsEndTheMission()
 	{
 		Play.Start("fire", "NoHelp=#1");
 		string s = Play.Do(Menu + Power + Fly + "wait 20\n" + Down + "screen\nwhere HeliForAnimation\nwhere Gunship");
@@ -109,7 +109,7 @@ public class FireTests
 	}
 
 	[Fact]
-	public void F6_HardHitsSmokeThenExplode()
+	public void HardHitsSmokeThenExplode()
 	{
 		Play.Start("fire", "NoHelp=#1");
 		const string Crash = "hold 113 606 0.3\nwait 3\nhold 315 612 2.5\nwait 1\n";
@@ -127,7 +127,7 @@ public class FireTests
 	}
 
 	[Fact]
-	public void F7_SceneryMoves()
+	public void SceneryMoves()
 	{
 		Play.Start("fire", "NoHelp=#1", "UnlockedLevel3=TRUE", "sound=#0");
 		string s = Play.Do("click PLAY\nclick 3\nclick START\nwait 4\nwhere Arrow");

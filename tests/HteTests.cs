@@ -1,6 +1,6 @@
-// The helicopter, truck and excavator game through the example's scenes: one test per job T1..T13 of
-// shared/JOBS.md, then the rules they rest on (phase and direction, phase reloads, the attach speed
-// window, the truck's arrival, the scoop, the truck's first contact).
+// The helicopter, truck and excavator game through the example's scenes: one test per job, then the
+// rules they rest on (phase and direction, phase reloads, the attach speed window, the truck's
+// arrival, the scoop, the truck's first contact).
 using UnityEngine;
 using Xunit;
 
@@ -24,7 +24,7 @@ public class HteTests
 	static T Get<T>(string name) where T : Component { return Engine.FindAny(name).GetComponent<T>(); }
 
 	[Fact]
-	public void T1_TapScreenBlinksAndATapOpensTheMenu()
+	public void TapScreenBlinksAndATapOpensTheMenu()
 	{
 		Play.Start("hte");
 		Assert.Contains("label \"TAP TO CONTINUE\" (416,504 768x216) alpha 0.98", Play.Do("screen"));
@@ -35,7 +35,7 @@ public class HteTests
 	}
 
 	[Fact]
-	public void T2_MenuLevelsSoundHelpRatingAndStart()
+	public void MenuLevelsSoundHelpRatingAndStart()
 	{
 		Play.Start("hte", "RateUs=TRUE", "UnlockedLevel3=TRUE");
 		string s = Play.Do("key Space\nscreen\nclick RATE NOW\nclick 2\nclick ON\nclick MORE APPS\nclick PLAY\nscreen");
@@ -58,7 +58,7 @@ public class HteTests
 	}
 
 	[Fact]
-	public void T3_LoadingShowsTheMissionThenLoadsTheLevel()
+	public void LoadingShowsTheMissionThenLoadsTheLevel()
 	{
 		Play.Start("hte", "UnlockedLevel8=TRUE");
 		string s = Play.Do("key Space\nclick PLAY\nclick 8\nclick START\nwait 5.9\nscreen");
@@ -69,7 +69,7 @@ public class HteTests
 	}
 
 	[Fact]
-	public void T4_TruckLevelPlacesAndShowsItsPhase()
+	public void TruckLevelPlacesAndShowsItsPhase()
 	{
 		Assert.Contains("log: Analytics: screen Level2", Level(2));
 		string s = Play.Do("where Truck\nwhere TruckCam\nwhere ExcavPoint\nwhere RoadSnow\nwhere DummyTrailer\nwhere MiniMap\nwhere Heli\nwhere Container\nwhere Excavator");
@@ -85,7 +85,7 @@ public class HteTests
 	[Theory]
 	[InlineData("Close", 0)]
 	[InlineData("Do Not Show Again", 1)]
-	public void T5_HelpStopsPlayUntilClosed(string button, int noHelp)
+	public void HelpStopsPlayUntilClosed(string button, int noHelp)
 	{
 		string s = Level(1, true) + Play.Do("wait 1\nwhere HeliHelp");
 		HeliController heli = Get<HeliController>("Heli");
@@ -107,7 +107,7 @@ public class HteTests
 	}
 
 	[Fact]
-	public void T6_HeliCarriesTheContainerToItsZone()
+	public void HeliCarriesTheContainerToItsZone()
 	{
 		Level(1);
 		string s = Play.Do("tap 1090 610\ntap 1150 460\nscreen\ntap 1150 460\nscreen\ntap 1150 460\nscreen");
@@ -126,7 +126,7 @@ public class HteTests
 	}
 
 	[Fact]
-	public void T7_TruckParksOnlyAtExactlyZeroWithTheTrailerBraking()
+	public void TruckParksOnlyAtExactlyZeroWithTheTrailerBraking()
 	{
 		Level(2);
 		TrailerScript trailer = Get<TrailerScript>("Trailer");
@@ -149,7 +149,7 @@ public class HteTests
 	}
 
 	[Fact]
-	public void T8_ExcavatorScoopsRoadSnowOntoTheTrailer()
+	public void ExcavatorScoopsRoadSnowOntoTheTrailer()
 	{
 		Level(3);
 		MeshRenderer load = Engine.FindAny("DummyTruckTrailer").transform.FindChild("Snow").GetComponent<MeshRenderer>();
@@ -164,7 +164,7 @@ public class HteTests
 	}
 
 	[Fact]
-	public void T9_ReachedFadesToMissionCompleteAndNextUnlocks()
+	public void ReachedFadesToMissionCompleteAndNextUnlocks()
 	{
 		Level(3);
 		Assert.Matches("texture \"Black\" \\(0,0 1280x720\\) alpha 0\\.[1-9]", Play.Do("key Q\nkey E\nwait 0.5\nscreen"));
@@ -178,7 +178,7 @@ public class HteTests
 	}
 
 	[Fact]
-	public void T10_TimerCountsShowsTheObjectiveAndEndsTheGame()
+	public void TimerCountsShowsTheObjectiveAndEndsTheGame()
 	{
 		Level(1);
 		Assert.DoesNotContain("text \"", Play.Do("wait 1.4\nscreen"));
@@ -190,7 +190,7 @@ public class HteTests
 	}
 
 	[Fact]
-	public void T11_PauseStopsThePlayerRestartsAndGoesToTheMenu()
+	public void PauseStopsThePlayerRestartsAndGoesToTheMenu()
 	{
 		Level(2);
 		CanControlScript truck = Get<CanControlScript>("Truck");
@@ -211,7 +211,7 @@ public class HteTests
 	}
 
 	[Fact]
-	public void T12_HardLandingsCostHeliHpUntilItExplodes()
+	public void HardLandingsCostHeliHpUntilItExplodes()
 	{
 		Level(1);
 		DamageManager heli = Get<DamageManager>("Heli");
@@ -231,7 +231,7 @@ public class HteTests
 	}
 
 	[Fact]
-	public void T13_CamerasCycleAndIconsMarkTheNextGoal()
+	public void CamerasCycleAndIconsMarkTheNextGoal()
 	{
 		Level(4);
 		Assert.True(Get<bl_MiniMapItem>("DummyTrailer").shown);

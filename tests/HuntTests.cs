@@ -1,5 +1,5 @@
-// The deer hunt through the example's scenes: one test per job H1..H11 of shared/JOBS.md, then the
-// rules they rest on (the deciding shot, kills that count, escapes, the level unlock).
+// The deer hunt through the example's scenes: one test per job, then the rules they rest on
+// (the deciding shot, kills that count, escapes, the level unlock).
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -27,7 +27,7 @@ public class HuntTests
 	static AnimalBehavior Animal(string name) { return GameObject.Find(name).GetComponent<AnimalBehavior>(); }
 
 	[Fact]
-	public void H1_MenuLevelsSoundMoreAppsQuit()
+	public void MenuLevelsSoundMoreAppsQuit()
 	{
 		Play.Start("hunt", "UnlockedLevel4=TRUE", "UnlockedLevel8=TRUE");
 		string s = Play.Do("click PLAY\nscreen");
@@ -48,7 +48,7 @@ public class HuntTests
 	}
 
 	[Fact]
-	public void H2_GunSelectWrapsLocksAndLoads()
+	public void GunSelectWrapsLocksAndLoads()
 	{
 		Play.Start("hunt", "UnlockedLevel4=TRUE");
 		string s = Play.Do("click PLAY\nclick 4\nscreen\ntap 1200 350\nwhere Gun1");
@@ -68,7 +68,7 @@ public class HuntTests
 	[Theory]
 	[InlineData("CHOOSE", 2)]
 	[InlineData("CONTINUE WITH CURRENT GUN", 0)]
-	public void H3_LoadingRecommendsGunThenShowsObjective(string button, int gun)
+	public void LoadingRecommendsGunThenShowsObjective(string button, int gun)
 	{
 		Play.Start("hunt", "UnlockedLevel9=TRUE");
 		string s = Play.Do("click PLAY\nclick 9\nclick SELECT\nscreen\nwhere Gun2");
@@ -82,7 +82,7 @@ public class HuntTests
 	}
 
 	[Fact]
-	public void H4_LastKillFliesAsBulletCamThenHuntCompleted()
+	public void LastKillFliesAsBulletCamThenHuntCompleted()
 	{
 		string s = Level(1, "key Space\nwhere Bullet(Clone)");
 		Assert.Contains("Bullet(Clone) at", s);
@@ -95,7 +95,7 @@ public class HuntTests
 	}
 
 	[Fact]
-	public void H5_ShotStartlesEveryCalmAnimal()
+	public void ShotStartlesEveryCalmAnimal()
 	{
 		Level(1, Sky + "key Space");
 		AnimalBehavior[] herd = { Animal("NordicDeer"), Animal("BrownDeer"), Animal("BlackBuck") };
@@ -110,7 +110,7 @@ public class HuntTests
 	}
 
 	[Fact]
-	public void H6_BodyShotWoundsThenKills()
+	public void BodyShotWoundsThenKills()
 	{
 		string s = Level(1, Down + "key Space\nscreen");
 		AnimalBehavior deer = Animal("NordicDeer");
@@ -127,7 +127,7 @@ public class HuntTests
 	}
 
 	[Fact]
-	public void H7_TimedHuntSpawnsDeerAndFailsAtZero()
+	public void TimedHuntSpawnsDeerAndFailsAtZero()
 	{
 		string s = Level(5, "screen\nwait 4.1\nscreen");
 		Assert.Contains("label \"89\"", s);
@@ -148,7 +148,7 @@ public class HuntTests
 	[InlineData("tap 40 40", "RESUME", "Level_1")]
 	[InlineData("key P", "RESTART", "Loading_1")]
 	[InlineData("tap 40 40", "MENU", "MainMenu")]
-	public void H8_PauseKeepsSoundOffWhenItWasOff(string pause, string button, string scene)
+	public void PauseKeepsSoundOffWhenItWasOff(string pause, string button, string scene)
 	{
 		string s = Level(1, pause + "\nscreen", "Sound=FALSE");
 		Assert.Contains("label \"GAME PAUSED\"", s);
@@ -162,7 +162,7 @@ public class HuntTests
 	}
 
 	[Fact]
-	public void H9_NextStoresObjectiveAndLoadsNextLoading()
+	public void NextStoresObjectiveAndLoadsNextLoading()
 	{
 		string s = Level(1, "key Space\nwait 10\nclick NEXT\nscreen");
 		Assert.Contains("scene Loading_2", s);
@@ -171,7 +171,7 @@ public class HuntTests
 	}
 
 	[Fact]
-	public void H10_MenuReportsAchievementsOnceAndScoreEachVisit()
+	public void MenuReportsAchievementsOnceAndScoreEachVisit()
 	{
 		Play.Start("hunt", "UnlockedLevel2=TRUE", "GameCompleted=TRUE", "HeadShots=#3");
 		string s = Play.Do("screen\ntap 60 600\ntap 60 530\nscreen");
@@ -189,7 +189,7 @@ public class HuntTests
 	}
 
 	[Fact]
-	public void H11_EnemyWandersToRandomPoints()
+	public void EnemyWandersToRandomPoints()
 	{
 		Level(1, "");
 		Enemy e = GameObject.Find("Enemy").GetComponent<Enemy>();
